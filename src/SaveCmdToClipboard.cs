@@ -63,7 +63,7 @@ namespace SaveCmdToClipboard {
 				}
 				if (! found && tempFullpath.StartsWith("HKEY_CLASSES_ROOT")) {
 					returnValue = RootKeyType.HKCR;
-					path = fullPath.Substring(18);
+					path = fullPath.Substring(19);
 					found = true;
 				}
 				if (! found && tempFullpath.StartsWith("HKCC")) {
