@@ -121,6 +121,10 @@ namespace SaveCmdToClipboard {
 			//"\" ersetzen damit die Registry das versteht :-(
 			regPath = regPath.Replace("\\", "\\\\");
 
+			//den zuletzt geöffneten Schlüssel schliessen, sonst behält Mono ihn auch nach dem Löschen
+			if (_reg != null) {
+				_reg.Close();
+			}
 			rootKeyType = GetRootKey(regPath, out subPath);
 			switch (rootKeyType) {
 				case RootKeyType.HKCU:
