@@ -11,22 +11,23 @@ namespace SaveCmdToClipboard.Tests {
 	public class RegistryTests : IDisposable {
 		private const string TestKey = "SaveCmdToClipboard.Tests";
 		private const string Path = "HKCU\\Software\\" + TestKey;
-		private static readonly string[] Roots = {"HKCU", "HKLM", "HKCR", "HKCC", "HKDD", "HKU", "HKPD"};
+		private static readonly string[,] RootNames = {{"HKCU", "HKEY_CURRENT_USER"}, {"HKLM", "HKEY_LOCAL_MACHINE"},
+			{"HKCR", "HKEY_CLASSES_ROOT"}, {"HKCC", "HKEY_CURRENT_CONFIG"}, {"HKDD", "HKEY_DYN_DATA"}, {"HKU", "HKEY_USERS"},
+			{"HKPD", "HKEY_PERFORMANCE_DATA"}};
 		private readonly Registry _reg = Registry.Instance;
 
 		public void Dispose() {
 
 			_reg.DeletePath("HKCU\\Software", TestKey);
-			foreach (string root in Roots) {
-				_reg.DeletePath(root + "\\", TestKey);
+			for (int index = 0; index < RootNames.GetLength(0); index++) {
+				_reg.DeletePath(RootNames[index, 0] + "\\", TestKey);
 			}
 		}
 
 		[Fact]
 		public void ShortAndLongRootNamesReachTheSameKey() {
 
-			string[,] names = {{"HKCU", "HKEY_CURRENT_USER"}, {"HKLM", "HKEY_LOCAL_MACHINE"}, {"HKCR", "HKEY_CLASSES_ROOT"},
-				{"HKCC", "HKEY_CURRENT_CONFIG"}, {"HKDD", "HKEY_DYN_DATA"}, {"HKU", "HKEY_USERS"}, {"HKPD", "HKEY_PERFORMANCE_DATA"}};
+			string[,] names = RootNames;
 			for (int index = 0; index < names.GetLength(0); index++) {
 				Assert.True(_reg.WriteStringValue(names[index, 0] + "\\" + TestKey + "\\Sub", "v", names[index, 1]));
 				Assert.Equal(names[index, 1], _reg.ReadStringValue(names[index, 1] + "\\\\" + TestKey + "\\\\Sub", "v"));
