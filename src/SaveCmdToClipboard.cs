@@ -126,66 +126,75 @@ namespace SaveCmdToClipboard {
 				_reg.Close();
 			}
 			rootKeyType = GetRootKey(regPath, out subPath);
-			switch (rootKeyType) {
-				case RootKeyType.HKCU:
-					if (create) {
-						_reg = global::Microsoft.Win32.Registry.CurrentUser.CreateSubKey(subPath);
-					}
-					else {
-						_reg = global::Microsoft.Win32.Registry.CurrentUser.OpenSubKey(subPath, create);
-					}
-					break;
-				case RootKeyType.HKLM:
-					if (create) {
-						_reg = global::Microsoft.Win32.Registry.LocalMachine.CreateSubKey(subPath);
-					}
-					else {
-						_reg = global::Microsoft.Win32.Registry.LocalMachine.OpenSubKey(subPath, create);
-					}
-					break;
-				case RootKeyType.HKCR:
-					if (create) {
-						_reg = global::Microsoft.Win32.Registry.ClassesRoot.CreateSubKey(subPath);
-					}
-					else {
-						_reg = global::Microsoft.Win32.Registry.ClassesRoot.OpenSubKey(subPath, create);
-					}
-					break;
-				case RootKeyType.HKCC:
-					if (create) {
-						_reg = global::Microsoft.Win32.Registry.CurrentConfig.CreateSubKey(subPath);
-					}
-					else {
-						_reg = global::Microsoft.Win32.Registry.CurrentConfig.OpenSubKey(subPath, create);
-					}
-					break;
-				case RootKeyType.HKDD:
-					if (create) {
-						_reg = global::Microsoft.Win32.Registry.DynData.CreateSubKey(subPath);
-					}
-					else {
-						_reg = global::Microsoft.Win32.Registry.DynData.OpenSubKey(subPath, create);
-					}
-					break;
-				case RootKeyType.HKU:
-					if (create) {
-						_reg = global::Microsoft.Win32.Registry.Users.CreateSubKey(subPath);
-					}
-					else {
-						_reg = global::Microsoft.Win32.Registry.Users.OpenSubKey(subPath, create);
-					}
-					break;
-				case RootKeyType.HKPD:
-					if (create) {
-						_reg = global::Microsoft.Win32.Registry.PerformanceData.CreateSubKey(subPath);
-					}
-					else {
-						_reg = global::Microsoft.Win32.Registry.PerformanceData.OpenSubKey(subPath, create);
-					}
-					break;
-				default:
-					_reg = null;
-					break;
+			//fehlen die Rechte auf den Schlüssel, wie bei einem nicht vorhandenen Pfad false liefern
+			try {
+				switch (rootKeyType) {
+					case RootKeyType.HKCU:
+						if (create) {
+							_reg = global::Microsoft.Win32.Registry.CurrentUser.CreateSubKey(subPath);
+						}
+						else {
+							_reg = global::Microsoft.Win32.Registry.CurrentUser.OpenSubKey(subPath, create);
+						}
+						break;
+					case RootKeyType.HKLM:
+						if (create) {
+							_reg = global::Microsoft.Win32.Registry.LocalMachine.CreateSubKey(subPath);
+						}
+						else {
+							_reg = global::Microsoft.Win32.Registry.LocalMachine.OpenSubKey(subPath, create);
+						}
+						break;
+					case RootKeyType.HKCR:
+						if (create) {
+							_reg = global::Microsoft.Win32.Registry.ClassesRoot.CreateSubKey(subPath);
+						}
+						else {
+							_reg = global::Microsoft.Win32.Registry.ClassesRoot.OpenSubKey(subPath, create);
+						}
+						break;
+					case RootKeyType.HKCC:
+						if (create) {
+							_reg = global::Microsoft.Win32.Registry.CurrentConfig.CreateSubKey(subPath);
+						}
+						else {
+							_reg = global::Microsoft.Win32.Registry.CurrentConfig.OpenSubKey(subPath, create);
+						}
+						break;
+					case RootKeyType.HKDD:
+						if (create) {
+							_reg = global::Microsoft.Win32.Registry.DynData.CreateSubKey(subPath);
+						}
+						else {
+							_reg = global::Microsoft.Win32.Registry.DynData.OpenSubKey(subPath, create);
+						}
+						break;
+					case RootKeyType.HKU:
+						if (create) {
+							_reg = global::Microsoft.Win32.Registry.Users.CreateSubKey(subPath);
+						}
+						else {
+							_reg = global::Microsoft.Win32.Registry.Users.OpenSubKey(subPath, create);
+						}
+						break;
+					case RootKeyType.HKPD:
+						if (create) {
+							_reg = global::Microsoft.Win32.Registry.PerformanceData.CreateSubKey(subPath);
+						}
+						else {
+							_reg = global::Microsoft.Win32.Registry.PerformanceData.OpenSubKey(subPath, create);
+						}
+						break;
+					default:
+						_reg = null;
+						break;
+				}
+			}
+			catch (System.Security.SecurityException) {
+				_reg = null;
+			}
+			catch (System.UnauthorizedAccessException) {
+				_reg = null;
 			}
 
 			if (_reg != null) {
@@ -832,6 +841,9 @@ namespace SaveCmdToClipboard {
 					catch (ArgumentException) {
 						returnValue = false;
 					}
+				}
+				else {
+					returnValue = false;
 				}
 			}
 			return returnValue;

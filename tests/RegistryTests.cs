@@ -58,6 +58,25 @@ namespace SaveCmdToClipboard.Tests {
 			Assert.Equal(RegistryValueKind.ExpandString, _reg.KeyType(Path, "expand"));
 			Assert.Equal("", _reg.ReadStringValue(Path, "missing"));
 			Assert.Equal("def", _reg.ReadStringValue(Path, "missing", "def"));
+
+			//ohne Schreibrechte auf den Schlüssel (chmod für Benutzer, chattr auch für root) liefert das Schreiben false
+			string keyDir = System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal),
+				".mono/registry/CurrentUser/software/" + TestKey.ToLower());
+			Run("chmod", "a-w " + keyDir);
+			Run("chattr", "+i " + keyDir);
+			try {
+				Assert.False(_reg.WriteStringValue(Path + "\\Locked", "s", "x"));
+				Assert.Equal("def", _reg.ReadStringValue(Path + "\\Locked", "s", "def"));
+			}
+			finally {
+				Run("chattr", "-i " + keyDir);
+				Run("chmod", "u+w " + keyDir);
+			}
+		}
+
+		private static void Run(string command, string arguments) {
+
+			System.Diagnostics.Process.Start(command, arguments).WaitForExit();
 		}
 
 		[Fact]
