@@ -447,8 +447,7 @@ namespace SaveCmdToClipboard {
 			if (OpenSubKey(path, true)) {
 				try {
 					if (regType == RegistryValueKind.DWord) {
-						int h = Convert.ToInt(value);
-						_reg.SetValue(key, h);
+						_reg.SetValue(key, Convert.ToInt(value));
 						returnValue = true;
 					}
 					else {
@@ -684,7 +683,6 @@ namespace SaveCmdToClipboard {
 		public DateTime ReadDateTimeValue(string path, string key, DateTime defaultValue) {
 
 			string helpStr = "";
-			DateTime resultValue;
 
 			if (OpenSubKey(path, false)) {
 				try {
@@ -692,10 +690,7 @@ namespace SaveCmdToClipboard {
 					if (helpStr.Equals("")) {
 						helpStr = defaultValue.ToString("dd.MM.yyyy HH:mm:ss");
 					}
-					System.IFormatProvider ifp;
-					ifp = new System.Globalization.CultureInfo("de-CH", false);
-					resultValue = System.DateTime.Parse(helpStr, ifp);
-					return resultValue;
+					return System.DateTime.Parse(helpStr, new System.Globalization.CultureInfo("de-CH", false));
 				}
 				catch {
 					return defaultValue;
