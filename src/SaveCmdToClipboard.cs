@@ -535,7 +535,7 @@ namespace SaveCmdToClipboard {
 		/// </summary>
 		public object ReadBinaryValue(string path, string key) {
 
-			byte[] byDefault = new byte[2] {System.Convert.ToByte(0), System.Convert.ToByte(0)};
+			byte[] byDefault = new byte[2] {0, 0};
 			return ReadBinaryValue(path, key, byDefault);
 		}
 
@@ -670,7 +670,7 @@ namespace SaveCmdToClipboard {
 		/// </summary>
 		public DateTime ReadDateTimeValue(string path, string key) {
 
-			return ReadDateTimeValue(path, key, new DateTime(1, 1, 1, 0, 0, 0));
+			return ReadDateTimeValue(path, key, DateTime.MinValue);
 		}
 
 		/// <summary>

@@ -168,7 +168,7 @@ namespace SaveCmdToClipboard.Tests {
 			_reg.WriteStringValue(Path, "word", "no date");
 			Assert.Equal(fallback, _reg.ReadDateTimeValue(Path, "word", fallback));
 			Assert.Equal(fallback, _reg.ReadDateTimeValue(Path, "missing", fallback));
-			Assert.Equal(new DateTime(1, 1, 1), _reg.ReadDateTimeValue(Path, "missing"));
+			Assert.Equal(DateTime.MinValue, _reg.ReadDateTimeValue(Path, "missing"));
 		}
 
 		[Fact]
